@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class Basics : MonoBehaviour
+{		
+	public Transform cubeA;
+	public Transform cubeB;
+	
+	void Start()
+	{
+	}
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+using DG.Tweening;
+
+public class Sequences : MonoBehaviour {
+
+	public Transform target;
+	
+	void Start()
+	{
+	}
+}

@@ -1,0 +1,7 @@
+using System;
+
+namespace dramenex {
+	public class dramenex {
+	    public static string Version = "v10";
+	}
+}

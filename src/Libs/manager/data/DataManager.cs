@@ -1,0 +1,9 @@
+using UnityEngine;
+
+namespace dramenex.manager{
+	public class DataManager:Manager
+	{
+		public DataManager () {
+		}
+	}
+}

@@ -1,0 +1,28 @@
+using UnityEngine;
+using DG.Tweening;
+using dramenex.view;
+using dramenex.control;
+using dramenex.navi;
+using dramenex.manager;
+using cc.cynelin.game.manager;
+using cc.cynelin.game.controller;
+using cc.cynelin.game.model;
+
+namespace cc.cynelin.game.view {
+	public class BackLayer : Layer {
+
+		public BackLayer (string asset) : base(asset) {}
+		
+		protected override void init() {
+			base.init ();
+
+		}
+		
+		public override void initialize () {
+			base.init ();
+			go.transform.localScale = new Vector3 (5, 5, 1);
+			go.AddComponent<BackLayerController> ();
+			bundController();
+		}
+	}
+}

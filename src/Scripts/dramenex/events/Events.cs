@@ -1,0 +1,9 @@
+namespace dramenex.events
+{
+	public class Events
+	{
+		public Events ()
+		{
+		}
+	}
+}
