@@ -2,7 +2,7 @@ using UnityEngine;
 
 namespace dramenex.utils
 {
-	public class ColorUtil
+	public static class ColorUtil
 	{
 		/**
 		 * 获取亮度
@@ -69,7 +69,7 @@ namespace dramenex.utils
 		/**
 		 * 偏移
 		 */
-		static public Color setOffset(Color color, float offset) {
+		static public Color setOffset(this Color color, float offset) {
 			Color result = new Color ();
 			result.r = color.r * offset;
 			result.g = color.g * offset;

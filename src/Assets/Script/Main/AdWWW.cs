@@ -10,6 +10,7 @@ public class AdWWW :BehaviourBase
 	public Button img;
 	public Button close;
 	public Main main;
+	public string adUrl = "http://203.0.113.10/cynelin/fish/";
 
 
 	protected override void dispose ()
@@ -52,7 +53,7 @@ public class AdWWW :BehaviourBase
 
 	IEnumerator LoadTxt()
 	{
-		www = new WWW("http://203.0.113.10/cynelin/fish/sys_advertise.txt");
+		www = new WWW(adUrl + "sys_advertise.txt");
 		yield return www;
 		if (www.error != null)
 		{
@@ -130,7 +131,7 @@ public class AdWWW :BehaviourBase
 			StartCoroutine( LoadImg(filePath,false));
 		} else {
 			Debug.Log("文件开始下载http://");
-			StartCoroutine( LoadImg("http://203.0.113.10/cynelin/fish/"+src,false));
+			StartCoroutine( LoadImg(adUrl+src,false));
 		}
 
 	}

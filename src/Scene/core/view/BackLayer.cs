@@ -1,12 +1,9 @@
 using UnityEngine;
 using DG.Tweening;
 using dramenex.view;
-using dramenex.control;
-using dramenex.navi;
 using dramenex.manager;
 using cc.cynelin.game.manager;
 using cc.cynelin.game.controller;
-using cc.cynelin.game.model;
 
 namespace cc.cynelin.game.view {
 	public class BackLayer : Layer {

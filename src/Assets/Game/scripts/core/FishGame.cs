@@ -3,7 +3,6 @@ using UnityEngine.UI;
 using dramenex.view;
 using dramenex.ui;
 using dramenex.game.water;
-using cc.cynelin.game.model;
 using cc.cynelin.game.view;
 using cc.cynelin.game.controller;
 using cc.cynelin.game.manager;

@@ -3,7 +3,6 @@ using DG.Tweening;
 using LitJson;
 using dramenex.core;
 using dramenex.io;
-using dramenex.webgl;
 using dramenex.ui;
 using cc.cynelin.game.manager;
 

@@ -1,6 +1,5 @@
 namespace cc.cynelin.game.manager {
     using dramenex.ui;
-    using cc.cynelin.game.model;
     using cc.cynelin.game.view;
     using cc.cynelin.game.view.ui;
     using UnityEngine;

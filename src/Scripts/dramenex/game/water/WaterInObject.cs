@@ -2,9 +2,11 @@ using UnityEngine;
 
 namespace dramenex.game.water
 {
-    public class FloatingObject : MonoBehaviour {
+    public class WaterInObject : MonoBehaviour {
 
         public Vector3 floatingArea;
+        public bool floatinged;
+        public bool inBuoyancy2d;
 
         void OnDrawGizmosSelected()
         {

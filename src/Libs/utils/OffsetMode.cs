@@ -1,0 +1,9 @@
+namespace dramenex.utils
+{
+	public enum OffsetMode
+	{
+		NORMAL,
+		ADD,
+		LESS,
+	}
+}

@@ -1,0 +1,9 @@
+namespace dramenex.utils
+{
+	public enum RandomColorMode
+	{
+		ONE,
+		TWO,
+		THREE,
+	}
+}

@@ -1,0 +1,6 @@
+namespace dramenex.utils.design.mvc
+{
+	public interface IModel
+	{
+	}
+}

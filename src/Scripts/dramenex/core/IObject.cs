@@ -1,0 +1,9 @@
+namespace dramenex.core
+{
+    public interface IObject
+    {
+        bool create();
+
+        bool destroy();
+    }
+}

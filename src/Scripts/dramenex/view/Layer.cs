@@ -1,0 +1,7 @@
+namespace dramenex.view {
+	public class Layer : View {
+
+		public Layer(string asset):base(asset) {
+		}
+	}
+}
