@@ -11,7 +11,7 @@ namespace cc.cynelin.game.controller
 	public class OverUIController:UIControllerBase
 	{
 		protected override void init(){
-			string[] arr = {"ResetButton","TopButton","StarButton"};
+			string[] arr = {"ResetButton","TopButton","StarButton","RewardButton"};
 			foreach (var btnName in arr) {
 				if (btnName != null) {
 					Transform t = this.transform.Find (btnName);

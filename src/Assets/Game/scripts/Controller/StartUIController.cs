@@ -8,7 +8,7 @@ namespace cc.cynelin.game.controller {
 
 		protected override void init() {
 			base.init();
-			string[] names = { "StarButton", "TopButton" };
+			string[] names = { "StarButton", "TopButton", "FishButton" };
 			foreach (string name in names) {
 				if (name == null) {
 					continue;

@@ -26,7 +26,7 @@ namespace cc.cynelin.game.view.ui
 			base.init();
 
 			GameObject obj = go.transform.Find("ScrollRect").gameObject;
-			ScrollRect = new UI(obj);
+			ScrollRect = new UI((object)obj);
 
 			initItem();
 
