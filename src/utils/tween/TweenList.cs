@@ -5,10 +5,10 @@ namespace dramenex.utils.tween{
 	public class TweenList{
 
 		// from "from" back to the object's own scale, yo-yo "loops" times, then onComplete
-		public static Tweener fromScale(GameObject go, float time, int loops, Vector3 from, TweenCallback onComplete){
+		public static void fromScale(GameObject go, float time, int loops, Vector3 from, TweenCallback onComplete){
 			Vector3 to = go.transform.localScale;
 			go.transform.localScale = from;
-			return go.transform.DOScale(to, time).SetLoops(loops, LoopType.Yoyo).OnComplete(onComplete);
+			go.transform.DOScale(to, time).SetLoops(loops, LoopType.Yoyo).OnComplete(onComplete);
 		}
 	}
 }
