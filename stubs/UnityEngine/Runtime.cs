@@ -279,7 +279,6 @@ namespace UnityEngine
 				}
 				return sharedMaterial;
 			}
-			set { sharedMaterial = value; own = true; }
 		}
 	}
 
@@ -296,13 +295,7 @@ namespace UnityEngine
 	public class ParticleSystem : Component
 	{
 		public float startSize = 1;
-		public bool isPlaying { get; private set; }
-
-		public void Play()
-		{
-			isPlaying = true;
-			Debug.Log("Particles " + name + " play at " + transform.position);
-		}
+		public void Play() => Debug.Log("Particles " + name + " play at " + transform.position + ", size " + startSize);
 	}
 
 	public class Camera : Behaviour
