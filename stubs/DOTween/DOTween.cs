@@ -20,9 +20,6 @@ namespace DG.Tweening
 		int loops = 1;
 		LoopType loopType;
 		TweenCallback onComplete;
-		bool playing = true;
-		public bool isIndependentUpdate { get; private set; }
-		public Ease ease { get; private set; }
 
 		internal Tweener(Transform target, Vector3 from, Vector3 to, float duration, Action<Vector3> setter)
 		{
@@ -34,10 +31,11 @@ namespace DG.Tweening
 			TweenRunner.add(this);
 		}
 
-		public Tweener SetUpdate(bool isIndependentUpdate) { this.isIndependentUpdate = isIndependentUpdate; return this; }
+		// a tween plays from its creation, with the one ease, Linear; there is no time scale to be independent of
+		public Tweener SetUpdate(bool isIndependentUpdate) => this;
+		public Tweener SetEase(Ease ease) => this;
+		public Tweener Play() => this;
 		public Tweener SetLoops(int loops, LoopType loopType) { this.loops = loops; this.loopType = loopType; return this; }
-		public Tweener SetEase(Ease ease) { this.ease = ease; return this; }
-		public Tweener Play() { playing = true; return this; }
 		public Tweener OnComplete(TweenCallback action) { onComplete = action; return this; }
 
 		// false once the tween is over: its loops done (-1 loops forever) or its target destroyed
@@ -45,8 +43,6 @@ namespace DG.Tweening
 		{
 			if (!target)
 				return false;
-			if (!playing)
-				return true;
 			elapsed += dt;
 			bool over = loops >= 0 && elapsed >= duration * loops;
 			float position = over ? loops : elapsed / duration;

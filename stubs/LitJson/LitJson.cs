@@ -23,13 +23,12 @@ namespace LitJson
 		public JsonData this[int index] => wrap(((JsonArray)node)[index]);
 
 		public bool IsArray => node is JsonArray;
-		public int Count => node is JsonArray array ? array.Count : ((JsonObject)node).Count;
+		public int Count => ((JsonArray)node).Count;
 
 		public static implicit operator JsonData(int value) => new JsonData(JsonValue.Create(value));
 		public static explicit operator int(JsonData data) => data.node.GetValue<int>();
 
 		public string ToJson() => node.ToJsonString();
-		public override string ToString() => ToJson();
 	}
 
 	public static class JsonMapper

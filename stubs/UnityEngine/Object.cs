@@ -42,7 +42,6 @@ namespace UnityEngine
 		public string tag = "Untagged";
 		public int layer;
 
-		public GameObject() : this("New Game Object") {}
 		public GameObject(string name) : this(name, false) {}
 		internal GameObject(string name, bool asset)
 		{
@@ -192,10 +191,8 @@ namespace UnityEngine
 	{
 		public GameObject gameObject { get; internal set; }
 		public Transform transform => gameObject.transform;
-		public string tag => gameObject.tag;
 		public override string name { get => gameObject.name; set => gameObject.name = value; }
 		public T GetComponent<T>() => gameObject.GetComponent<T>();
-		public void SendMessage(string methodName) => gameObject.SendMessage(methodName);
 
 		internal virtual void activated() {}
 		internal virtual void deactivated() {}
