@@ -97,8 +97,8 @@ public class JobsTests
 	[Fact]
 	public void Job4_FishSwimsBobsAndJumpsOutOfTheWater()
 	{
-		string[] tapped = shows(run(newData(), 1, Start + ";frames 35;show;tap;frames 25;show"));
-		string[] untapped = shows(run(newData(), 1, Start + ";frames 35;show;frames 27;show;frames 150;show"));
+		string[] tapped = shows(run(newData(), 1, Start + ";frames 35;show;tap;frames 26;show"));
+		string[] untapped = shows(run(newData(), 1, Start + ";frames 35;show;frames 28;show;frames 150;show"));
 		float[] before = fish(tapped[0]), jumped = fish(tapped[1]), later = fish(untapped[2]);
 		Assert.InRange(before[1], -1f, 0.5f);
 		Assert.True(jumped[1] > 1, tapped[1]);

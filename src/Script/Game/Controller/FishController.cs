@@ -24,6 +24,7 @@ namespace cc.cynelin.game.controller
 		private bool m_touch=false; //touch水面
 		private bool m_Uped=false; //向上力过了
 		private bool m_Downed=false; //向下力过了
+		private bool m_tapped=false; //Update中的点击，留给FixedUpdate
 		private Transform m_WaterCheck;
 		private Rigidbody2D m_rigidbody; 
 		private Animator m_anim;
@@ -58,6 +59,7 @@ namespace cc.cynelin.game.controller
 				gravity=m_Watered?force*1.5f:force*0.5f;
 				m_touch=true;
 			}
+			m_tapped=m_tapped||Input.GetMouseButtonDown (0);
 			m_anim.SetBool ("watered",m_Watered);
 			m_anim.SetFloat ("V",m_rigidbody.velocity.y);
 		}
@@ -67,7 +69,8 @@ namespace cc.cynelin.game.controller
 
 			if (!dead) {
 				
-				bool jump=Input.GetMouseButtonDown (0);
+				bool jump=m_tapped;
+				m_tapped=false;
 
 				jump=jump&&GameManager.played;
 

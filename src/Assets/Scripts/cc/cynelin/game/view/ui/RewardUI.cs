@@ -33,6 +33,7 @@ namespace cc.cynelin.game.view.ui
 			starText = go.transform.Find("Star").Find("Text").GetComponent<Text>();
 			starText.material.color = GameManager.faceColor;
 
+			obj = go.transform.Find("ScoreText").gameObject;
 			scoreText = obj.GetComponent<Text>();
 
 			obj = go.transform.Find("GameOver").gameObject;
