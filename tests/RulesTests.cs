@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 using dramenex.io;
+using dramenex.game.water;
 using dramenex.utils;
 using dramenex.utils.design.observer;
 using cc.cynelin.game.manager;
@@ -28,10 +29,48 @@ public class RulesTests
 			Color one = ColorUtil.randomColor(RandomColorMode.ONE), two = ColorUtil.randomColor(RandomColorMode.TWO);
 			Assert.True(zeros(one) >= 2 && one.a == 1);
 			Assert.True(zeros(two) >= 1 && two.r + two.g + two.b > 0);
+			Color near = ColorUtil.randomOffset(new Color(0.2f, 0.4f, 0.6f), 0.1f, OffsetMode.NORMAL);
+			Assert.InRange((near.r + near.g + near.b) / 3, 0.299f, 0.501f);
 		}
 	}
 
 	static int zeros(Color c) => (c.r == 0 ? 1 : 0) + (c.g == 0 ? 1 : 0) + (c.b == 0 ? 1 : 0);
+
+	[Fact]
+	public void BuoyancyFloatsABodyOnTheWaterTopAndLetsItGoAboveIt()
+	{
+		GameObject water = new GameObject("Water");
+		water.transform.position = new Vector3(0, -3, 0);
+		water.transform.localScale = new Vector3(1, 2, 1);
+		BoxCollider2D box = water.AddComponent<BoxCollider2D>();
+		box.size = new Vector2(100, 2);
+		box.isTrigger = true;
+		Buoyancy2D buoyancy = water.AddComponent<Buoyancy2D>();
+		buoyancy.buoyancyFactor = 0.1f;
+		buoyancy.dragCoefficent = 2;
+		GameObject ball = new GameObject("Ball");
+		ball.transform.position = new Vector3(0, -2, 0);
+		Rigidbody2D body = ball.AddComponent<Rigidbody2D>();
+		WaterInObject floating = ball.AddComponent<WaterInObject>();
+		floating.floatingArea = new Vector3(10, 2, 0);
+		floating.floatinged = true;
+		ball.AddComponent<BoxCollider2D>();
+		for (int i = 0; i < 300; i++)
+			EngineLoop.RunFrame();
+		Assert.InRange(ball.transform.position.y, -1.1f, -0.9f);
+
+		ball.transform.position = new Vector3(0, 5, 0);
+		body.gravityScale = 0;
+		body.velocity = new Vector2(3, 0);
+		EngineLoop.RunFrame();
+		float left = body.velocity.x;
+		for (int i = 0; i < 50; i++)
+			EngineLoop.RunFrame();
+		Assert.Equal(left, body.velocity.x);
+		UnityEngine.Object.Destroy(water);
+		UnityEngine.Object.Destroy(ball);
+		EngineLoop.RunFrame();
+	}
 
 	[Fact]
 	public void FileUtilReadsAndWritesUnderTheAppData()

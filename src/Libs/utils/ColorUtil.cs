@@ -84,7 +84,7 @@ namespace dramenex.utils
 		static public Color randomOffset(Color color, float offset, OffsetMode mode) {
 			float number = 1;
 			if (mode == OffsetMode.NORMAL) {
-				number = Random.Range(0f, 9f) * 2;
+				number = Random.Range(0f, 1f) * 2;
 			}
 			else if (mode == OffsetMode.ADD) {
 				number = Random.Range(0.5f, 1f) * 2;

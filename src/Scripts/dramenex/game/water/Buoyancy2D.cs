@@ -41,7 +41,7 @@ namespace dramenex.game.water
 
         void FixedUpdate()
         {
-            float waterYLevel = myTransform.TransformPoint(myBoxCollider.bounds.extents).y;
+            float waterYLevel = myBoxCollider.bounds.max.y;
 
             for (int i = rigidbodiesUnderWater.Count - 1; i >= 0; i--)
             {
@@ -88,7 +88,7 @@ namespace dramenex.game.water
         void OnTriggerExit2D(Collider2D _collider)
         {
             WaterInObject thisFloatingObject = _collider.GetComponent<WaterInObject>();
-            if (thisFloatingObject != null && !thisFloatingObject.floatinged && floatingObjectUnderWater.Contains(thisFloatingObject))
+            if (thisFloatingObject != null && floatingObjectUnderWater.Contains(thisFloatingObject))
             {
                 thisFloatingObject.inBuoyancy2d = false;
                 rigidbodiesUnderWater.Remove(_collider.GetComponent<Rigidbody2D>());
