@@ -21,7 +21,6 @@ namespace dramenex.game.water
 
         private BoxCollider2D myBoxCollider;
         private float gravity;
-        private Transform myTransform;
 
         public float dragCoefficent = 0.4f;
         public float angularDragCoefficent = 0.4f;
@@ -36,7 +35,6 @@ namespace dramenex.game.water
         {
             myBoxCollider = GetComponent<Collider2D>() as BoxCollider2D;
             gravity = Mathf.Abs(Physics.gravity.y);
-            myTransform = transform;
         }
 
         void FixedUpdate()
