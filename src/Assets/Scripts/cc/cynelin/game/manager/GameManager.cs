@@ -512,7 +512,7 @@ namespace cc.cynelin.game.manager {
             {
                 fishNo--;
                 int index = UnityEngine.Random.Range(0, count);
-                int a = (int)arr[index];
+                int a = arr[index];
                 fishList[a] = 1;
                 setIndex(a);
             }
@@ -545,7 +545,7 @@ namespace cc.cynelin.game.manager {
             if (arr.Count > 0)
             {
                 int index = UnityEngine.Random.Range(0, arr.Count);
-                num = (int)arr[index];
+                num = arr[index];
             }
             else
             {
