@@ -44,7 +44,7 @@ public class FishGame : View {
 
 	void initUI() {
 		GameObject ui = GameObject.Find("UI");
-		UI o = new UI((ui != null));
+		new UI(ui != null);
 	}
 
 

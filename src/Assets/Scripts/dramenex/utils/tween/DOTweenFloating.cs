@@ -11,7 +11,6 @@ namespace dramenex.utils.tween{
 		public float m_twTime=1;
 		private Tweener tweener;
 		protected override void Start(){
-			RectTransform rt = this.transform as RectTransform;
 			Vector3 vec ;
 
 			RectTransform cRect=this.transform as RectTransform;

@@ -97,8 +97,6 @@ namespace cc.cynelin.game.controller
 			switch (this.type) {
 			case Balloon.TYPE.MOVE:
 				if (this.decelerate.is_active) {
-					float speedMin = BalloonController.SPEED_MIN;
-					float timer = this.decelerate.timer;
 					this.run_speed = this.decelerate.speed_base ;
 					if ((this.transform.position.y < -5f && this.run_speed < 0f) || (this.transform.position.y > 5f && this.run_speed > 0f)) {
 						this.decelerate.speed_base *= -1f;

@@ -190,7 +190,6 @@ namespace cc.cynelin.game.controller
 					BalloonController bc = cb as BalloonController;
 					ball = bc.view as Balloon;
 					Rigidbody2D balloonBody = cb.GetComponent<Rigidbody2D> ();
-					Collider2D col = cb.GetComponent<Collider2D> ();
 					WaterInObject wo = cb.GetComponent<WaterInObject> ();
 					wo.floatinged=false;
 					wo.enabled=false;

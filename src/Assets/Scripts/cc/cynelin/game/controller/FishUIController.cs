@@ -113,7 +113,6 @@ namespace cc.cynelin.game.controller
 			if (index == value) {
 				return;
 			}
-			int pre = index;
 
 			index = value;
 			FishItem item = items [index];
