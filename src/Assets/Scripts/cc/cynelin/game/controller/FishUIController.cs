@@ -63,7 +63,7 @@ namespace cc.cynelin.game.controller
 
 		private void onClose(){
 
-			Navigator.Flow ("Prefabs/StartUI");
+			Navigator.Flow (Navigator.START_UI);
 		}
 		private void onPlay(){
 

@@ -64,7 +64,7 @@ namespace cc.cynelin.game.controller
 		}
 		private void onReset(){
 			GameManager.reset();
-			Navigator.Flow ("Prefabs/StartUI");
+			Navigator.Flow (Navigator.START_UI);
 
 		}
 	
@@ -114,7 +114,7 @@ namespace cc.cynelin.game.controller
 			GameManager.getNewFish ();
 			GameManager.reset();
 		
-			Navigator.Flow ("Prefabs/Game");
+			Navigator.Flow (Navigator.GAME);
 		}
 	}
 }

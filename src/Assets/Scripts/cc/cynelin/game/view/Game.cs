@@ -68,7 +68,7 @@ namespace cc.cynelin.game.view
 
 		private void initUI()
 		{
-			Navigator.Flow("Prefabs/StartUI");
+			Navigator.Flow(Navigator.START_UI);
 		}
 	}
 }
