@@ -78,7 +78,7 @@ namespace dramenex.core
             destroy();
         }
 
-        protected virtual void OnApplicationOuit()
+        protected virtual void OnApplicationQuit()
         {}
     }
 }

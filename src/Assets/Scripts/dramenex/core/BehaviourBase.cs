@@ -95,7 +95,7 @@ namespace dramenex.core
         protected virtual void OnTriggerEnter2D(Collider2D collider)
         {}
 
-        protected virtual void OnTriggerEnd2D(Collider2D collider)
+        protected virtual void OnTriggerExit2D(Collider2D collider)
         {}
         protected virtual void OnTriggerStay2D(Collider2D collider)
         {}
@@ -105,7 +105,7 @@ namespace dramenex.core
             destroy();
         }
 
-        protected virtual void OnApplicationOuit()
+        protected virtual void OnApplicationQuit()
         {}
     }
 }
