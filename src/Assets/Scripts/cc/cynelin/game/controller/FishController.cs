@@ -180,7 +180,6 @@ namespace cc.cynelin.game.controller
 
 		protected override void OnTriggerEnter2D (Collider2D _collider)
 		{
-			#region stepOne
 			if (!dead) {
 				ControllerBase cb = _collider.GetComponent<ControllerBase> ();
 				if (cb == null) 
@@ -207,7 +206,6 @@ namespace cc.cynelin.game.controller
 			
 				}
 			}
-			#endregion
 		}
 	}
 }
