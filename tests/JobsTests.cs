@@ -49,7 +49,7 @@ public class JobsTests
 	}
 
 	[Fact]
-	public void Job1_LaunchWithoutAnAdReachesTheStartScreen()
+	public void LaunchWithoutAnAdReachesTheStartScreen()
 	{
 		string output = run(newData(owning(3)), 1, "frames 3;show");
 		Assert.Contains("AdMob banner smartBanner shown", output);
@@ -61,7 +61,7 @@ public class JobsTests
 	}
 
 	[Fact]
-	public void Job1_AListWithOnlyADisabledEntryClosesTheAd()
+	public void AListWithOnlyADisabledEntryClosesTheAd()
 	{
 		string ads = Directory.CreateTempSubdirectory().FullName;
 		File.WriteAllText(Path.Combine(ads, "sys_advertise.txt"), "key\timage\tlink\tenabled\nad_admob\tad_x.png\thttps://example.com/x\t0\n");
@@ -70,7 +70,7 @@ public class JobsTests
 	}
 
 	[Fact]
-	public void Job2_SelfPromotionAdOpensItsLinkOrCloses()
+	public void SelfPromotionAdOpensItsLinkOrCloses()
 	{
 		string output = run(newData(), 1, "frames 3;show;click img;show", null);
 		string[] screens = shows(output);
@@ -86,7 +86,7 @@ public class JobsTests
 	}
 
 	[Fact]
-	public void Job3_StartOpensTheHud()
+	public void StartOpensTheHud()
 	{
 		string screen = shows(run(newData(), 1, Start + ";show")).Single();
 		Assert.Contains("GameUI(Clone)", screen);
@@ -95,7 +95,7 @@ public class JobsTests
 	}
 
 	[Fact]
-	public void Job4_FishSwimsBobsAndJumpsOutOfTheWater()
+	public void FishSwimsBobsAndJumpsOutOfTheWater()
 	{
 		string[] tapped = shows(run(newData(), 1, Start + ";frames 35;show;tap;frames 26;show"));
 		string[] untapped = shows(run(newData(), 1, Start + ";frames 35;show;frames 28;show;frames 150;show"));
@@ -110,7 +110,7 @@ public class JobsTests
 	}
 
 	[Fact]
-	public void Job5_PassedBalloonsAndStarsScore()
+	public void PassedBalloonsAndStarsScore()
 	{
 		string output = run(newData(), 3, Start + ";frames 100;tap;frames 400;show;frames 600;show");
 		string[] screens = shows(output);
@@ -122,7 +122,7 @@ public class JobsTests
 	}
 
 	[Fact]
-	public void Job6_HittingABalloonEndsTheRun()
+	public void HittingABalloonEndsTheRun()
 	{
 		string data = newData();
 		string output = run(data, 1, Start + ";frames 400;show");
@@ -142,7 +142,7 @@ public class JobsTests
 	}
 
 	[Fact]
-	public void Job7_ResetShowsTheStartScreenForANewRun()
+	public void ResetShowsTheStartScreenForANewRun()
 	{
 		string[] screens = shows(run(newData(), 1, Start + ";frames 400;click ResetButton;show;click StartUI(Clone);show;frames 500;show"));
 		Assert.Contains("StartUI(Clone)", screens[0]);
@@ -154,7 +154,7 @@ public class JobsTests
 	}
 
 	[Fact]
-	public void Job8_RewardPulsesThenUnlocksAFish()
+	public void RewardPulsesThenUnlocksAFish()
 	{
 		string data = newData();
 		string[] screens = shows(run(data, 1, Start + ";frames 400;click ResetButton;click StartUI(Clone);frames 500;click RewardButton;frames 20;show;frames 40;show"));
@@ -165,7 +165,7 @@ public class JobsTests
 	}
 
 	[Fact]
-	public void Job9_EachOverScreenShowsOneInterstitial()
+	public void EachOverScreenShowsOneInterstitial()
 	{
 		string output = run(newData(), 1, Start + ";frames 400;click ResetButton;click StartUI(Clone);frames 500");
 		Assert.Equal(2, count(output, "AdMob interstitial requested"));
@@ -173,7 +173,7 @@ public class JobsTests
 	}
 
 	[Fact]
-	public void Job10_FishSelectionScrollsAndChoosesAnOwnedFish()
+	public void FishSelectionScrollsAndChoosesAnOwnedFish()
 	{
 		string data = newData(owning(0, 2));
 		string output = run(data, 3, "frames 3;click FishButton;show;drag -300;frames 30;show;drag -5000;show;drag 5000;show;"
@@ -195,7 +195,7 @@ public class JobsTests
 	}
 
 	[Fact]
-	public void Job11_ProgressIsReadBackInTheNextRun()
+	public void ProgressIsReadBackInTheNextRun()
 	{
 		string data = newData();
 		run(data, 3, Start + ";frames 100;tap;frames 1000");
@@ -207,7 +207,7 @@ public class JobsTests
 	}
 
 	[Fact]
-	public void Job12_ClipsPlayThroughTheAudioSource()
+	public void ClipsPlayThroughTheAudioSource()
 	{
 		string output = run(newData(), 3, Start + ";frames 100;tap;frames 1000;click ResetButton;click FishButton;click CloseButton;click StartUI(Clone);frames 500");
 		foreach (string clip in new[] { "btn_on", "star_boom", "dead", "dead_boom" })
