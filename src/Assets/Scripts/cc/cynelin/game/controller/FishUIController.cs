@@ -74,10 +74,10 @@ namespace cc.cynelin.game.controller
 		#endregion
 		private void moveItems(float tx){
 
-			int xx = -(int)(tx / 110) ;
-			if (xx < 0)
+			int selected = -(int)(tx / 110) ;
+			if (selected < 0)
 				return;
-			setIndex (xx,tx);
+			setIndex (selected,tx);
 
 			FishItem[] items = ui.items;
 			for (int i = 0; i < items.Length; i++) {
@@ -86,7 +86,7 @@ namespace cc.cynelin.game.controller
 
 				FishItem item = items [i];
 
-				if (i != xx) {
+				if (i != selected) {
 					float sc = 1 + (d / 200);
 					item.rectTransform.anchoredPosition = new Vector2 (pos , d);
 					item.rectTransform.localScale = new Vector3 (sc, sc, 1);
